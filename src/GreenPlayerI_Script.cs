@@ -1,0 +1,33 @@
+using UnityEngine;
+using AutoLocalization;
+using UnityEngine.SceneManagement;
+
+public class GreenPlayerI_Script : MonoBehaviour
+{
+    public static string greenPlayerI_ColName;
+    bool isWin;
+
+    private void OnTriggerEnter2D(Collider2D col)
+    {
+        // Only "blocks" colliders update the static name, and isWin keeps the home sound to one
+        // play.
+        if (col.gameObject.tag == "blocks")
+        {
+            greenPlayerI_ColName = col.gameObject.name;
+
+            if(col.gameObject.name == "Safe House" && !isWin)
+            {
+                SoundManagerScript.safeHouseAudioSource.Play();
+                isWin = true;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Statics outlive scene loads, so the name is reset here.
+    /// </summary>
+    private void Start()
+    {
+        greenPlayerI_ColName = "none";
+    }
+}

@@ -1,0 +1,137 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+using System.Collections.Generic;
+
+public class ImageManager : MonoBehaviour
+{
+    public List<Sprite> man;
+    public List<Sprite> woman;
+    public List<int> manShowedImgIndex = new List<int>();
+    public List<int> womanShowedImgIndex = new List<int>();
+    string errorCode;
+    public static ImageManager ins;
+    bool[] checkCompleted = new bool[2];
+    readonly float rto = 5f; //Request time out
+
+    private void Awake()
+    {
+        if (ins == null) ins = this;
+    }
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        StartCoroutine(Check());
+    }
+
+    /// <summary>
+    /// Picks a random image not yet in the shown list and records it; returns null when that
+    /// gender's list is empty.
+    /// </summary>
+    public Sprite GetPict(Jk gender)
+    {
+        switch(gender)
+        {
+            case Jk.PRIA:
+                if (man.Count > 0)
+                {
+                    int r = Random.Range(0, man.Count);
+
+                    do r = Random.Range(0, man.Count);
+                    while (manShowedImgIndex.Contains(r));
+
+                    manShowedImgIndex.Add(r);
+                    return man[r];
+                }
+                break;
+            case Jk.WANITA:
+                if (woman.Count > 0)
+                {
+                    int r = Random.Range(0, woman.Count);
+
+                    do r = Random.Range(0, woman.Count);
+                    while (womanShowedImgIndex.Contains(r));
+
+                    womanShowedImgIndex.Add(r);
+                    return woman[r];
+                }
+                break;
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Downloads files m0, w0, m1, w1 and so on up to number 999, adding each to man or woman.
+    /// </summary>
+    IEnumerator Check()
+    {
+        // Resumes from errorCode: its first letter picks the gender ("m" is 0) and the rest is the
+        // number.
+        int number = string.IsNullOrEmpty(errorCode) ? 0 : int.Parse(errorCode.Substring(1));
+        while (number < 1000)
+        {
+            int gender = string.IsNullOrEmpty(errorCode) ? 0 : errorCode[0].ToString() == "m" ? 0 : 1;
+            errorCode = null;
+            while (gender < 2)
+            {
+                if (checkCompleted[gender])
+                {
+                    // Once both genders are complete, later numbers make no further requests.
+                    if (checkCompleted[0] && checkCompleted[1])
+                    {
+                        print("All data downloaded!");
+                        break;
+                    }
+                }
+                else
+                {
+                    bool pria = gender == 0;
+                    string fileName = (pria ? "m" : "w") + number;
+
+                    WWW www = new WWW("https://images.example/onlineAI/" + fileName + ".png");
+
+                    float lastProgress = 0, requestTime = 0;
+                    // If progress stalls for rto seconds, the failed name is kept and the download
+                    // restarts once the network is reachable.
+                    while (www.progress < 1 || !www.isDone)
+                    {
+                        print(www.progress);
+                        if (requestTime > rto)
+                        {
+                            print("Request Time Out!");
+                            errorCode = fileName;
+                            StartCoroutine(CheckConnection());
+                            yield break;
+                        }
+
+                        yield return new WaitForEndOfFrame();
+
+                        if (www.progress == lastProgress) requestTime += Time.deltaTime;
+                        else requestTime = 0;
+                        lastProgress = www.progress;
+                    }
+                    print("Done is: " + www.progress);
+
+                    Texture2D text2D = www.texture;
+                    // A texture 8 pixels wide or less ends that gender's downloads.
+                    if (text2D.width <= 8) checkCompleted[gender] = true;
+                    else
+                    {
+                        if (pria) man.Add(Sprite.Create(text2D, new Rect(0, 0, text2D.width, text2D.height), new Vector2(0.5f, 0.5f), 100));
+                        else woman.Add(Sprite.Create(text2D, new Rect(0, 0, text2D.width, text2D.height), new Vector2(0.5f, 0.5f), 100));
+                    }
+                }
+
+                gender++;
+            }
+            number++;
+        }
+    }
+
+    IEnumerator CheckConnection()
+    {
+        while (Application.internetReachability == NetworkReachability.NotReachable) yield return new WaitForSeconds(1);
+        StartCoroutine(Check());
+    }
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// isWin keeps the safe-house sound from replaying on re-entry. The static last-block name is
+/// shared by all instances.
+/// </summary>
+public class YellowPlayerIII_Script : MonoBehaviour
+{
+    public static string yellowPlayerIII_ColName;
+    bool isWin = false;
+
+    private void OnTriggerEnter2D(Collider2D col)
+    {
+        if (col.gameObject.tag == "blocks")
+        {
+            yellowPlayerIII_ColName = col.gameObject.name;
+            if (col.gameObject.name == "Safe House" && !isWin)
+            {
+                SoundManagerScript.safeHouseAudioSource.Play();
+                isWin = true;
+            }
+        }
+    }
+
+    void Start()
+    {
+        yellowPlayerIII_ColName = "none";
+    }
+}
