@@ -216,7 +216,7 @@ public class GSL : MonoBehaviour
         {
 			useAI = true;
 			fakeOnlineMode = true;
-			int randomColIndex = Random.Range(1, 4);
+			int randomColIndex = Random.Range(1, 5);
 			// In two-player matches seat 1 is set to GREEN.
 			if (playerAmount == 2)
 			{

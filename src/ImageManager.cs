@@ -13,6 +13,7 @@ public class ImageManager : MonoBehaviour
     public static ImageManager ins;
     bool[] checkCompleted = new bool[2];
     readonly float rto = 5f; //Request time out
+    [SerializeField] string url = "https://images.example/onlineAI/"; // folder holding m0.png, w0.png, ...
 
     private void Awake()
     {
@@ -33,7 +34,7 @@ public class ImageManager : MonoBehaviour
     {
         switch(gender)
         {
-            case Jk.PRIA:
+            case Jk.man:
                 if (man.Count > 0)
                 {
                     int r = Random.Range(0, man.Count);
@@ -45,7 +46,7 @@ public class ImageManager : MonoBehaviour
                     return man[r];
                 }
                 break;
-            case Jk.WANITA:
+            case Jk.woman:
                 if (woman.Count > 0)
                 {
                     int r = Random.Range(0, woman.Count);
@@ -81,7 +82,7 @@ public class ImageManager : MonoBehaviour
                     if (checkCompleted[0] && checkCompleted[1])
                     {
                         print("All data downloaded!");
-                        break;
+                        yield break;
                     }
                 }
                 else
@@ -89,7 +90,7 @@ public class ImageManager : MonoBehaviour
                     bool pria = gender == 0;
                     string fileName = (pria ? "m" : "w") + number;
 
-                    WWW www = new WWW("https://images.example/onlineAI/" + fileName + ".png");
+                    WWW www = new WWW(url + fileName + ".png");
 
                     float lastProgress = 0, requestTime = 0;
                     // If progress stalls for rto seconds, the failed name is kept and the download
