@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using Xunit;
 
 // Runs the built console host as a player would: a fresh process with its own data folder,
 // the typed lines ('|' between them), and what it printed back.
@@ -9,6 +10,11 @@ static class Play
     public static string NewData() => Directory.CreateTempSubdirectory("ludo").FullName;
 
     public static string Portrait => Path.Combine(AppContext.BaseDirectory, "portrait.png");
+
+    public static void Shows(string output, params string[] expected)
+    {
+        foreach (string text in expected) Assert.Contains(text, output);
+    }
 
     public static string Host(string data, string lines, params string[] env)
     {

@@ -7,14 +7,16 @@ public class ProfileTests
     {
         string data = Play.NewData();
         string first = Play.Host(data, "show|changeProfilObj.activeSelf|namaPlayer.text Budi|MainMenu.SaveProfil changeProfilObj");
-        Assert.Contains("scene: MainMenu", first);
-        Assert.Contains("coinTxt: 5,000", first);
-        Assert.Contains("lvlPlayerTxt: Level: 1", first);
-        Assert.Contains("changeProfilObj.activeSelf = True", first);
+        Play.Shows(first,
+            "scene: MainMenu",
+            "coinTxt: 5,000",
+            "lvlPlayerTxt: Level: 1",
+            "changeProfilObj.activeSelf = True");
 
         string second = Play.Host(data, "show|changeProfilObj.activeSelf");
-        Assert.Contains("namaPlayerTxt: Budi", second);
-        Assert.Contains("changeProfilObj.activeSelf = False", second);
+        Play.Shows(second,
+            "namaPlayerTxt: Budi",
+            "changeProfilObj.activeSelf = False");
     }
 
     [Fact]
@@ -25,15 +27,17 @@ public class ProfileTests
             + "|namaPlayer.text Fatimah|MainMenu.SaveProfil changeProfilObj|nameWarning.text|changeProfilObj.activeSelf"
             + "|MainMenu.setTempTxt Citra|MainMenu.SaveTempInput namaPlayer|avatarSr.sprite woman1|MainMenu.SaveProfil changeProfilObj|show|changeProfilObj.activeSelf");
         Assert.Equal(2, output.Split("nameWarning.text = Name not inserted").Length - 1);
-        Assert.Contains("nameWarning.text = Name has been used!\nchangeProfilObj.activeSelf = True", output);
-        Assert.Contains("namaPlayerTxt: Citra", output);
-        Assert.Contains("namaPlayerTxt1: Citra", output);
-        Assert.Contains("changeProfilObj.activeSelf = False", output);
+        Play.Shows(output,
+            "nameWarning.text = Name has been used!\nchangeProfilObj.activeSelf = True",
+            "namaPlayerTxt: Citra",
+            "namaPlayerTxt1: Citra",
+            "changeProfilObj.activeSelf = False");
 
         string again = Play.Host(data, "show|changeProfilObj.activeSelf");
-        Assert.Contains("namaPlayerTxt: Citra", again);
-        Assert.Contains("avatarImgInMenu: [woman1]", again);
-        Assert.Contains("changeProfilObj.activeSelf = False", again);
+        Play.Shows(again,
+            "namaPlayerTxt: Citra",
+            "avatarImgInMenu: [woman1]",
+            "changeProfilObj.activeSelf = False");
     }
 
     [Fact]
@@ -41,8 +45,9 @@ public class ProfileTests
     {
         string data = Play.NewData();
         string output = Play.Host(data, "dropdown.options|dropdown.value 2|MainMenu.SaveFlag|show");
-        Assert.Contains("dropdown.options = China Indonesia Malaysia Netherlands Saudi Arabia United Kingdom", output);
-        Assert.Contains("flagInMenu: [Malaysia]", output);
+        Play.Shows(output,
+            "dropdown.options = China Indonesia Malaysia Netherlands Saudi Arabia United Kingdom",
+            "flagInMenu: [Malaysia]");
         Assert.Contains("flagInMenu: [Malaysia]", Play.Host(data, "show"));
     }
 
@@ -51,8 +56,9 @@ public class ProfileTests
     {
         string data = Play.NewData();
         string nothing = Play.Host(data, "MainMenu.BrowseProfilPict|importedImgAvatarButton.activeSelf");
-        Assert.Contains("No image was picked", nothing);
-        Assert.Contains("importedImgAvatarButton.activeSelf = False", nothing);
+        Play.Shows(nothing,
+            "No image was picked",
+            "importedImgAvatarButton.activeSelf = False");
 
         string picked = Play.Host(data, "MainMenu.BrowseProfilPict|show|MainMenu.ChooseImportedSprite|namaPlayer.text Citra|MainMenu.SaveProfil changeProfilObj",
             "GALLERY_IMAGE=" + Play.Portrait);

@@ -10,19 +10,21 @@ public class RewardTests
         string data = Play.NewData();
         string output = Play.Host(data, "wheelObj.SetActive true|spinBtn.interactable|tap 300 400|Wheel.SpinNow|Arrow.enabled|wait 40|Arrow.enabled"
             + "|touch Reward500 Arrow|show|touch Reward1000 Arrow|GSL.coins|wait 3|notifObj.activeSelf");
-        Assert.Contains("spinBtn.interactable = True", output);
-        Assert.Contains("Arrow.enabled = False", output);
-        Assert.Contains("Arrow.enabled = True", output);
-        Assert.Contains("rewardTxt: 500", output);
-        Assert.Contains("coinTxt: 5,500", output);
-        Assert.Contains("coinTxtinBetMenu: 5,500", output);
+        Play.Shows(output,
+            "spinBtn.interactable = True",
+            "Arrow.enabled = False",
+            "Arrow.enabled = True",
+            "rewardTxt: 500",
+            "coinTxt: 5,500",
+            "coinTxtinBetMenu: 5,500",
+            "GSL.coins = 5500",
+            "notifObj.activeSelf = False");
         Assert.Matches("timeLeftTxt: Next Free Turn: 23h : 59m : [0-9]{2}s", output);
-        Assert.Contains("GSL.coins = 5500", output);
-        Assert.Contains("notifObj.activeSelf = False", output);
 
         string again = Play.Host(data, "wheelObj.SetActive true|wait 0.1|spinBtn.interactable|GSL.coins");
-        Assert.Contains("spinBtn.interactable = False", again);
-        Assert.Contains("GSL.coins = 5500", again);
+        Play.Shows(again,
+            "spinBtn.interactable = False",
+            "GSL.coins = 5500");
     }
 
     [Fact]
@@ -30,18 +32,20 @@ public class RewardTests
     {
         string output = Play.Host(Play.NewData(), "Ads.ShowRewardedVideo freeGold|coinTxt.text|wheelObj.SetActive true|tap 300 400|Wheel.SpinNow|wait 0.1|spinBtn.interactable"
             + "|Ads.SetTempObj Wheel|Ads.ShowRewardedVideo spinner|wait 0.1|spinBtn.interactable|timeLeftTxt.enabled");
-        Assert.Contains("coinTxt.text = 5,500", output);
-        Assert.Contains("spinBtn.interactable = True\ntimeLeftTxt.enabled = False", output);
+        Play.Shows(output,
+            "coinTxt.text = 5,500",
+            "spinBtn.interactable = True\ntimeLeftTxt.enabled = False");
     }
 
     [Fact]
     public void ShopAnswersUnpaid()
     {
         string output = Play.Host(Play.NewData(), "Shop.SetCoin 1000|Shop.BuyConsumable coins_1000|GSL.coins|Shop.BuyConsumable coins_9|Shop.BuyNonConsumable|Shop.BuySubscription|Shop.RestorePurchases");
-        Assert.Contains("OnInitialized: PASS", output);
-        Assert.Contains("OnPurchaseFailed: FAIL. Product: 'coins_1000', PurchaseFailureReason: PaymentDeclined", output);
-        Assert.Contains("GSL.coins = 5000", output);
-        Assert.Contains("BuyProductID: FAIL", output);
+        Play.Shows(output,
+            "OnInitialized: PASS",
+            "OnPurchaseFailed: FAIL. Product: 'coins_1000', PurchaseFailureReason: PaymentDeclined",
+            "GSL.coins = 5000",
+            "BuyProductID: FAIL");
         Assert.Equal(3, Regex.Matches(output, "PaymentDeclined").Count);
         Assert.Contains("RestorePurchases FAIL. Not supported on this platform. Current = Android", output);
     }
