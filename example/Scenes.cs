@@ -161,7 +161,9 @@ public static class Scenes
         Transform findMatch = menu.findMatchObj.transform;
         menu.loadingTxt = Txt("loadingTxt", findMatch, "Finding Players...");
         menu.avatarFindMatch = Img("avatarFindMatch", findMatch);
+        menu.avatarFindMatch.transform.position = new Vector3(0, -100);
         menu.opponentImg = Many("opponentImg", 3, n => Img(n, findMatch));
+        for (int i = 0; i < 3; i++) menu.opponentImg[i].transform.position = new Vector3(150 * i - 150, 100);
         Text[] Hidden(string name, string tag = "Untagged") => Many(name, 3, n => { Text t = Txt(n, findMatch, "", tag); t.gameObject.SetActive(false); return t; });
         menu.opponentName = Hidden("opponentName", "notLocalizeable");
         menu.opponentWinCount = Hidden("opponentWinCount");

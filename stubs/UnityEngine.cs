@@ -40,8 +40,13 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).kept = true;
 
-        public static GameObject Instantiate(GameObject original, Transform parent) =>
-            Engine.Wake(original.Clone(parent, original.name + "(Clone)"));
+        // Under a parent the copy keeps the original's position as its offset from the parent.
+        public static GameObject Instantiate(GameObject original, Transform parent)
+        {
+            GameObject copy = original.Clone(parent, original.name + "(Clone)");
+            copy.transform.position = parent.position + original.transform.position;
+            return Engine.Wake(copy);
+        }
 
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
