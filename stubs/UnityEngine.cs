@@ -41,16 +41,15 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).kept = true;
 
         // Under a parent the copy keeps the original's position as its offset from the parent.
-        public static GameObject Instantiate(GameObject original, Transform parent)
+        public static GameObject Instantiate(GameObject original, Transform parent) =>
+            Copy(original, parent, parent.position + original.transform.position);
+
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) =>
+            Copy(original, null, position);
+
+        static GameObject Copy(GameObject original, Transform parent, Vector3 position)
         {
             GameObject copy = original.Clone(parent, original.name + "(Clone)");
-            copy.transform.position = parent.position + original.transform.position;
-            return Engine.Wake(copy);
-        }
-
-        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
-        {
-            GameObject copy = original.Clone(null, original.name + "(Clone)");
             copy.transform.position = position;
             return Engine.Wake(copy);
         }
