@@ -27,15 +27,15 @@ public class ImageManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Picks a random image not yet in the shown list and records it; returns null when that
-    /// gender's list is empty.
+    /// Picks a random image not yet in the shown list and records it; returns null when every
+    /// image of that gender is already shown.
     /// </summary>
     public Sprite GetPict(Jk gender)
     {
         switch(gender)
         {
             case Jk.man:
-                if (man.Count > 0)
+                if (man.Count > manShowedImgIndex.Count)
                 {
                     int r = Random.Range(0, man.Count);
 
@@ -47,7 +47,7 @@ public class ImageManager : MonoBehaviour
                 }
                 break;
             case Jk.woman:
-                if (woman.Count > 0)
+                if (woman.Count > womanShowedImgIndex.Count)
                 {
                     int r = Random.Range(0, woman.Count);
 
@@ -103,6 +103,7 @@ public class ImageManager : MonoBehaviour
                             print("Request Time Out!");
                             errorCode = fileName;
                             StartCoroutine(CheckConnection());
+                            www.Dispose();
                             yield break;
                         }
 
@@ -115,6 +116,7 @@ public class ImageManager : MonoBehaviour
                     print("Done is: " + www.progress);
 
                     Texture2D text2D = www.texture;
+                    www.Dispose();
                     // A texture 8 pixels wide or less ends that gender's downloads.
                     if (text2D.width <= 8) checkCompleted[gender] = true;
                     else

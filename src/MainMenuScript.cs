@@ -295,7 +295,7 @@ public class MainMenuScript : MonoBehaviour {
                         opponentName[curOpponent].text = GSL.gsl.listNamaWanita[Random.Range(0, GSL.gsl.listNamaWanita.Length)];
                     } while (tempNamaWanita.Contains(opponentName[curOpponent].text)); // for prevents that use same name
                     tempNamaWanita.Add(opponentName[curOpponent].text);
-                    if (Random.Range(0, 101) >= 0 && ImageManager.ins && ImageManager.ins.woman.Count > 0) {
+                    if (Random.Range(0, 101) >= 0 && ImageManager.ins && ImageManager.ins.woman.Count > ImageManager.ins.womanShowedImgIndex.Count) {
                         SetOpponentSprite(ImageManager.ins.GetPict(Jk.woman), curOpponent);
                     }
                 } else {
@@ -303,7 +303,7 @@ public class MainMenuScript : MonoBehaviour {
                         opponentName[curOpponent].text = GSL.gsl.listNamaPria[Random.Range(0, GSL.gsl.listNamaPria.Length)];
                     } while (tempNamaPria.Contains(opponentName[curOpponent].text)); // for prevents that use same name
                     tempNamaPria.Add(opponentName[curOpponent].text);
-                    if (Random.Range(0, 101) >= 0 && ImageManager.ins && ImageManager.ins.man.Count > 0) {
+                    if (Random.Range(0, 101) >= 0 && ImageManager.ins && ImageManager.ins.man.Count > ImageManager.ins.manShowedImgIndex.Count) {
                         SetOpponentSprite(ImageManager.ins.GetPict(Jk.man), curOpponent);
                     }
                 }

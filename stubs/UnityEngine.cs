@@ -296,7 +296,7 @@ namespace UnityEngine
 
     public class TextAsset : Object { public string text; }
 
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly System.Net.Http.HttpClient http = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         public readonly Texture2D texture;
@@ -315,6 +315,9 @@ namespace UnityEngine
             catch (Exception e) { error = e.GetBaseException().Message; }
             texture = Texture2D.Decode(data) ?? new Texture2D(8, 8);
         }
+
+        // The answer is read whole at once, so nothing is left to release.
+        public void Dispose() { }
     }
 
     public static class Resources

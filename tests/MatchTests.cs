@@ -79,6 +79,11 @@ public class MatchTests
         Assert.Equal(3, men.Distinct().Count() + women.Distinct().Count());
         Assert.Equal(3, men.Length + women.Length);
 
+        // Fewer portraits of a gender than opponents of it: the others keep their avatars.
+        string few = Play.NewData();
+        foreach (string file in new[] { "m0", "w0" }) System.IO.File.Copy(Play.Portrait, System.IO.Path.Combine(few, file + ".png"));
+        Assert.Contains("scene: OnlineLudo", Play.Host(Play.NewData(), FakeMatch + "|show", "IMAGES_URL=file://" + few));
+
         string unreachable = Play.Host(Play.NewData(), "ImageManager.man|show", "IMAGES_URL=http://localhost:9/");
         Play.Shows(unreachable,
             "ImageManager.man = \n",

@@ -35,8 +35,9 @@ static class Play
         using Process host = Process.Start(start);
         host.StandardInput.Write(lines.Replace("|", "\n") + "\n");
         host.StandardInput.Close();
-        string output = host.StandardOutput.ReadToEnd();
-        host.WaitForExit();
-        return output;
+        var output = host.StandardOutput.ReadToEndAsync();
+        // A game that hangs is stopped, so its test fails instead of waiting for ever.
+        if (!host.WaitForExit(120000)) host.Kill();
+        return output.Result;
     }
 }

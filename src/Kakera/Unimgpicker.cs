@@ -8,7 +8,11 @@ namespace Kakera
         public delegate void ErrorDelegate(string message);
 
         IPicker picker =
+#if UNITY_ANDROID
             new PickerAndroid();
+#else
+            new PickerUnsupported();
+#endif
 
         public event ImageDelegate Completed;
         public event ErrorDelegate Failed;
