@@ -35,11 +35,11 @@ public class Spin : MonoBehaviour {
     private void Start()
     {
        // Due or never stored: the missing key reads as Awake's time, which is already past, so
-       // this spin is free and the next is set a day ahead.
+       // this spin is free; the due time is kept until SpinNow sets the next a day ahead.
        if(tomorrow - DateTime.Now.Ticks <= 0)
         {
             // Free Spin
-            PlayerPrefs.SetString("besok", "" + DateTime.Now.AddDays(1).Ticks);
+            PlayerPrefs.SetString("besok", "" + tomorrow);
         } else
         {
             parentWheel.SetActive(false);
