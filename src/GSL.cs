@@ -213,25 +213,22 @@ public class GSL : MonoBehaviour
 		yield return new WaitForSeconds(1);
 		tempTxt.text = AutoLocalization.Utilities.ConvertGen1("Waiting For Players Done Loading...");
 		yield return new WaitForSeconds(Random.Range(0.5f, 4f));
-        {
-			useAI = true;
-			fakeOnlineMode = true;
-			int randomColIndex = Random.Range(1, 5);
-			// In two-player matches seat 1 is set to GREEN.
-			if (playerAmount == 2)
-			{
-				playerColor = randomColIndex <= 2 ? "RED" : "GREEN";
-				MainMenuScript.instance.playersCol[1] = "GREEN";
-			}
-			else
-			{
-				playerColor = randomColIndex == 1 ? "RED" : randomColIndex == 2 ? "BLUE" : randomColIndex == 3 ? "GREEN" : "YELLOW";
-			}
-			SoundManagerScript.buttonAudioSource.Play();
-			SetupTurns(MainMenuScript.instance.playersCol, playerAmount);
-			SceneManager.LoadScene("OnlineLudo");
+		useAI = true;
+		fakeOnlineMode = true;
+		int randomColIndex = Random.Range(1, 5);
+		// In two-player matches seat 1 is set to GREEN.
+		if (playerAmount == 2)
+		{
+			playerColor = randomColIndex <= 2 ? "RED" : "GREEN";
+			MainMenuScript.instance.playersCol[1] = "GREEN";
 		}
-		yield break;
+		else
+		{
+			playerColor = randomColIndex == 1 ? "RED" : randomColIndex == 2 ? "BLUE" : randomColIndex == 3 ? "GREEN" : "YELLOW";
+		}
+		SoundManagerScript.buttonAudioSource.Play();
+		SetupTurns(MainMenuScript.instance.playersCol, playerAmount);
+		SceneManager.LoadScene("OnlineLudo");
 	}
 
 	public void IncreaseCoins(long amount)
