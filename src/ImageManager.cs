@@ -72,7 +72,7 @@ public class ImageManager : MonoBehaviour
         int number = string.IsNullOrEmpty(errorCode) ? 0 : int.Parse(errorCode.Substring(1));
         while (number < 1000)
         {
-            int gender = string.IsNullOrEmpty(errorCode) ? 0 : errorCode[0].ToString() == "m" ? 0 : 1;
+            int gender = string.IsNullOrEmpty(errorCode) ? 0 : errorCode[0] == 'm' ? 0 : 1;
             errorCode = null;
             while (gender < 2)
             {

@@ -66,7 +66,7 @@ public class MainMenuScript : MonoBehaviour {
 
     private void Awake() {
         int soundInt = PlayerPrefs.GetInt("useSound", 1);
-        soundToggle.isOn = soundInt == 1 ? true : false;
+        soundToggle.isOn = soundInt == 1;
         Camera.main.GetComponent<AudioListener>().enabled = soundToggle.isOn;
 
 		audios = FindObjectsOfType<AudioSource>();
@@ -93,11 +93,11 @@ public class MainMenuScript : MonoBehaviour {
 
         int winMatch = PlayerPrefs.GetInt("winMatch");
         coinTxt.text = GSL.gsl.coins.ToString("N0");
-        winMatchTxt.text = ("Win:").Convert() + " " + winMatch.ToString("N0");
+        winMatchTxt.text = "Win:".Convert() + " " + winMatch.ToString("N0");
         namaPlayerTxt.text = namaPlayer.text;
         avatarImgInMenu.sprite = avatarSr.sprite;
         avatarFindMatch.sprite = avatarImgInMenu.sprite;
-        lvlPlayerTxt.text = ("Level:").Convert() + " " + GSL.gsl.playerLvl;
+        lvlPlayerTxt.text = "Level:".Convert() + " " + GSL.gsl.playerLvl;
         lvlPlayerTxt1.text = lvlPlayerTxt.text;
         namaPlayerTxt1.text = namaPlayerTxt.text;
         winMatchTxt1.text = winMatchTxt.text;
@@ -120,8 +120,8 @@ public class MainMenuScript : MonoBehaviour {
                 localizeAbleImg[i].sprite = englishSprite[i];
             }
         }
-        lvlPlayerTxt.text = ("Level:").Convert() + " " + GSL.gsl.playerLvl;
-        winMatchTxt.text = ("Win:").Convert() + " " + PlayerPrefs.GetInt("winMatch").ToString("N0");
+        lvlPlayerTxt.text = "Level:".Convert() + " " + GSL.gsl.playerLvl;
+        winMatchTxt.text = "Win:".Convert() + " " + PlayerPrefs.GetInt("winMatch").ToString("N0");
         lvlPlayerTxt1.text = lvlPlayerTxt.text;
         winMatchTxt1.text = winMatchTxt.text;
     }
@@ -309,8 +309,8 @@ public class MainMenuScript : MonoBehaviour {
                 }
                 GSL.gsl.opponentName[curOpponent] = opponentName[curOpponent].text;
                 int winCount = Random.Range(0, 14);
-                opponentWinCount[curOpponent].text = ("Win:").Convert() + " " + winCount;
-                GSL.gsl.opponentWinCount[curOpponent] = (string.Empty + winCount);
+                opponentWinCount[curOpponent].text = "Win:".Convert() + " " + winCount;
+                GSL.gsl.opponentWinCount[curOpponent] = string.Empty + winCount;
                 int opponentLvlVar = 1;
                 for (int j = 1; j < 50; j++) {
                     winCount -= j * 5;
@@ -320,8 +320,8 @@ public class MainMenuScript : MonoBehaviour {
                     }
                     opponentLvlVar = j;
                 }
-                opponentLvl[curOpponent].text = ("Level:").Convert() + " " + opponentLvlVar;
-                GSL.gsl.opponentLvl[curOpponent] = (string.Empty + opponentLvlVar);
+                opponentLvl[curOpponent].text = "Level:".Convert() + " " + opponentLvlVar;
+                GSL.gsl.opponentLvl[curOpponent] = string.Empty + opponentLvlVar;
                 opponentName[curOpponent].gameObject.SetActive(true);
                 opponentWinCount[curOpponent].gameObject.SetActive(true);
                 opponentLvl[curOpponent].gameObject.SetActive(true);
