@@ -9,10 +9,10 @@ public class ImageManager : MonoBehaviour
     public List<Sprite> woman;
     public List<int> manShowedImgIndex = new List<int>();
     public List<int> womanShowedImgIndex = new List<int>();
-    string errorCode;
+    string failedFileName;
     public static ImageManager ins;
     bool[] checkCompleted = new bool[2];
-    readonly float rto = 5f; //Request time out
+    readonly float requestTimeOut = 5f;
     [SerializeField] string url = "https://images.example/onlineAI/"; // folder holding m0.png, w0.png, ...
 
     private void Awake()
@@ -67,13 +67,13 @@ public class ImageManager : MonoBehaviour
     /// </summary>
     IEnumerator Check()
     {
-        // Resumes from errorCode: its first letter picks the gender ("m" is 0) and the rest is the
-        // number.
-        int number = string.IsNullOrEmpty(errorCode) ? 0 : int.Parse(errorCode.Substring(1));
+        // Resumes from failedFileName: its first letter picks the gender ("m" is 0) and the rest
+        // is the number.
+        int number = string.IsNullOrEmpty(failedFileName) ? 0 : int.Parse(failedFileName.Substring(1));
         while (number < 1000)
         {
-            int gender = string.IsNullOrEmpty(errorCode) ? 0 : errorCode[0] == 'm' ? 0 : 1;
-            errorCode = null;
+            int gender = string.IsNullOrEmpty(failedFileName) ? 0 : failedFileName[0] == 'm' ? 0 : 1;
+            failedFileName = null;
             while (gender < 2)
             {
                 if (checkCompleted[gender])
@@ -93,15 +93,15 @@ public class ImageManager : MonoBehaviour
                     WWW www = new WWW(url + fileName + ".png");
 
                     float lastProgress = 0, requestTime = 0;
-                    // If progress stalls for rto seconds, the failed name is kept and the download
-                    // restarts once the network is reachable.
+                    // If progress stalls for requestTimeOut seconds, the failed name is kept and the
+                    // download restarts once the network is reachable.
                     while (www.progress < 1 || !www.isDone)
                     {
                         print(www.progress);
-                        if (requestTime > rto)
+                        if (requestTime > requestTimeOut)
                         {
                             print("Request Time Out!");
-                            errorCode = fileName;
+                            failedFileName = fileName;
                             StartCoroutine(CheckConnection());
                             www.Dispose();
                             yield break;
